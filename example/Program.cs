@@ -106,7 +106,7 @@ public static class Game {
 	static string Seen (GameObject g, string text) {
 		return g.activeSelf ? text : "-";
 	}
-	static int Count (string tag) {
+	public static int Count (string tag) {
 		return GameObject.FindGameObjectsWithTag (tag).Length;
 	}
 	public static string Show () {

@@ -15,15 +15,12 @@ public class GameTests {
 		sm = Game.sm;
 		ost = GameObject.FindGameObjectWithTag ("baza").GetComponent<Ostrzal> ();
 	}
-	static int Count (string tag) {
-		return GameObject.FindGameObjectsWithTag (tag).Length;
-	}
 	static void Play (string seconds) {
 		Game.Do ("click 1");
 		Game.Do (seconds);
 	}
 	void AssertEndMenu () {
-		Assert.Equal (0, Count ("enemy"));
+		Assert.Equal (0, Game.Count ("enemy"));
 		Assert.True (sm.wonb.activeSelf && sm.pktttb.activeSelf && sm.lifb.activeSelf);
 		Game.Do ("3");
 		Assert.True (sm.cam.transform.position.y <= 5 && sm.Pal.activeSelf && sm.lev.activeSelf);
@@ -38,9 +35,9 @@ public class GameTests {
 		Play ("1");
 		Assert.False (Cursor.visible || sm.Pal.activeSelf || sm.lev.activeSelf);
 		Assert.Equal ("First Wave", sm.wave.text);
-		Assert.Equal (0, Count ("enemy"));
+		Assert.Equal (0, Game.Count ("enemy"));
 		Game.Do ("2");
-		Assert.Equal (8, Count ("enemy"));
+		Assert.Equal (8, Game.Count ("enemy"));
 		Assert.InRange (sm.cam.transform.position.y, 45, 45.5);
 		Assert.True (sm.pktttt.activeSelf && sm.zycieO.activeSelf);
 	}
@@ -65,7 +62,7 @@ public class GameTests {
 		Assert.Equal (42, player.position.x);
 		Game.Do ("0.02 KeypadEnter");
 		Assert.False (Game.player.GetComponent<Animator> ().GetBool ("IsDrive"));
-		Assert.Equal (1, Count ("on"));
+		Assert.Equal (1, Game.Count ("on"));
 	}
 
 	[Fact]
@@ -80,16 +77,16 @@ public class GameTests {
 		Game.dz1.transform.eulerAngles = Game.dz2.transform.eulerAngles = new Vector3 (0, 90, 0);
 		Game.Do ("3");
 		Game.Do ("0.02 Mouse0");
-		Assert.Equal (0, Count ("Bullet1") + Count ("Bullet2"));
+		Assert.Equal (0, Game.Count ("Bullet1") + Game.Count ("Bullet2"));
 		sm.letShot = true;
 		Game.Do ("0.02");
 		Game.Do ("0.02 Mouse0");
 		Game.Do ("0.02");
 		Game.Do ("1.9 Mouse0");
-		Assert.Equal (1, Count ("Bullet1"));
-		Assert.Equal (1, Count ("Bullet2"));
+		Assert.Equal (1, Game.Count ("Bullet1"));
+		Assert.Equal (1, Game.Count ("Bullet2"));
 		Game.Do ("0.2");
-		Assert.Equal (0, Count ("Bullet1") + Count ("Bullet2"));
+		Assert.Equal (0, Game.Count ("Bullet1") + Game.Count ("Bullet2"));
 	}
 
 	[Fact]
@@ -114,8 +111,8 @@ public class GameTests {
 		Game.Do ("0.02 Mouse0");
 		Game.Do ("0.3");
 		Assert.Equal ("Pkt:1", sm.pktt.text);
-		Assert.Equal (1, Count ("bam"));
-		Assert.Equal (0, Count ("enemy") + Count ("Bullet1"));
+		Assert.Equal (1, Game.Count ("bam"));
+		Assert.Equal (0, Game.Count ("enemy") + Game.Count ("Bullet1"));
 	}
 
 	[Fact]
@@ -125,7 +122,7 @@ public class GameTests {
 		Game.Do ("2.5");
 		Assert.Equal (60, sm.zycieOO.value);
 		Assert.Equal ("Health:60", sm.lif.text);
-		Assert.Equal (8, Count ("bah"));
+		Assert.Equal (8, Game.Count ("bah"));
 	}
 
 	[Fact]
@@ -135,12 +132,12 @@ public class GameTests {
 		Game.Do ("0.1");
 		Assert.Equal ("Second Wave", sm.wave.text);
 		Game.Do ("2");
-		Assert.Equal (8 + 9, Count ("enemy"));
+		Assert.Equal (8 + 9, Game.Count ("enemy"));
 		sm.ChangePkt (5);
 		Game.Do ("0.1");
 		Assert.Equal ("Third Wave", sm.wave.text);
 		Game.Do ("2");
-		Assert.Equal (8 + 9 + 11, Count ("enemy"));
+		Assert.Equal (8 + 9 + 11, Game.Count ("enemy"));
 	}
 
 	[Fact]

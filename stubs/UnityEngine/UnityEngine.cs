@@ -237,7 +237,7 @@ namespace UnityEngine {
 			Time.time = ++frame * Time.deltaTime;
 			List<GameObject> live = GameObject.scene.Where (g => g.activeSelf).ToList ();
 			List<MonoBehaviour> behaviours = live.SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();
-			foreach (MonoBehaviour b in behaviours.Where (b => !b.started).ToList ()) {
+			foreach (MonoBehaviour b in behaviours.Where (b => !b.started)) {
 				b.started = true;
 				b.Send ("Start");
 			}
