@@ -174,8 +174,9 @@ public class GameTests {
 		Assert.Equal ("Pkt:0 Health:100", $"{sm.pktt.text} {sm.lif.text}");
 		Assert.True (sm.cam.transform.position.y > 5);
 		Game.Do ("2");
-		ost.life = 0;
+		sm.ChangePkt (16);
 		Game.Do ("6");
+		Assert.Equal ("You won", sm.won.text);
 		Game.Do ("0.02 Alpha2");
 		Assert.True (Application.quitting);
 	}

@@ -183,6 +183,7 @@ public class SceneMenager : MonoBehaviour {
 	}
 	void Win(){
 		if(pkt >= 16){
+			won.text = "You won";
 			destroy = true;
 			pkttt.text = "Pkt:" + pkt.ToString ();	
 			pktttb.SetActive (true);
