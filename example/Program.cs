@@ -56,7 +56,6 @@ public static class Game {
 		}
 		sm.textR.text = "Play";
 		sm.textL.text = "Leave";
-		sm.won.text = "You won";
 		sm.wonb.SetActive (false);
 		sm.pktttb.SetActive (false);
 		sm.lifb.SetActive (false);
