@@ -72,8 +72,8 @@ public static class Game {
 		mp.speed = 30;
 		mp.on = Make ("on", false);
 		player.AddComponent<TopMove> ();
-		dz1 = Cannon ("dz1", -5, Bullet<ergtedsgertdhgrt> ("Bullet1"));
-		dz2 = Cannon ("dz2", 5, Bullet<rewfe> ("Bullet2"));
+		dz1 = Cannon ("dz1", -5, Bullet<Bullet1> ("Bullet1"));
+		dz2 = Cannon ("dz2", 5, Bullet<Bullet2> ("Bullet2"));
 		Make ("colider", true, 123, 95, 170, 50);
 		Make ("co", true, 123, 245, 170, 10);
 		Make ("", true).AddComponent<Celownk> ();

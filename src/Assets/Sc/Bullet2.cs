@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ergtedsgertdhgrt : MonoBehaviour {
+public class Bullet2 : MonoBehaviour {
 	Rigidbody rg;
 	float time;
 	public SceneMenager sm;
@@ -11,7 +11,7 @@ public class ergtedsgertdhgrt : MonoBehaviour {
 		rg = GetComponent<Rigidbody> ();
 		SM = GameObject.FindGameObjectWithTag ("SM");
 		sm = SM.GetComponent<SceneMenager> ();
-		strzaly = GameObject.FindGameObjectsWithTag ("Bullet1");
+		strzaly = GameObject.FindGameObjectsWithTag ("Bullet2");
 	}
 	
 	// Update is called once per frame
@@ -29,7 +29,7 @@ public class ergtedsgertdhgrt : MonoBehaviour {
 				Destroy(b);
 			}
 		}
-		if(col.gameObject.tag == "Bullet1" && col.gameObject.tag == "BadBullet" && col.gameObject.tag == "Bullet2"){
+		if(col.gameObject.tag == "Bullet" && col.gameObject.tag == "BadBullet"){
 			foreach(GameObject l in strzaly){
 				Destroy(l);
 			}
@@ -42,5 +42,5 @@ public class ergtedsgertdhgrt : MonoBehaviour {
 		if(col.gameObject.tag == "co"){
 			Destroy(gameObject);
 		}
-	}	
+	}		
 }

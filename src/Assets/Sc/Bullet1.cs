@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class rewfe : MonoBehaviour {
+public class Bullet1 : MonoBehaviour {
 	Rigidbody rg;
 	float time;
 	public SceneMenager sm;
@@ -11,7 +11,7 @@ public class rewfe : MonoBehaviour {
 		rg = GetComponent<Rigidbody> ();
 		SM = GameObject.FindGameObjectWithTag ("SM");
 		sm = SM.GetComponent<SceneMenager> ();
-		strzaly = GameObject.FindGameObjectsWithTag ("Bullet2");
+		strzaly = GameObject.FindGameObjectsWithTag ("Bullet1");
 	}
 	
 	// Update is called once per frame
@@ -29,7 +29,7 @@ public class rewfe : MonoBehaviour {
 				Destroy(b);
 			}
 		}
-		if(col.gameObject.tag == "Bullet" && col.gameObject.tag == "BadBullet"){
+		if(col.gameObject.tag == "Bullet1" && col.gameObject.tag == "BadBullet" && col.gameObject.tag == "Bullet2"){
 			foreach(GameObject l in strzaly){
 				Destroy(l);
 			}
@@ -42,5 +42,5 @@ public class rewfe : MonoBehaviour {
 		if(col.gameObject.tag == "co"){
 			Destroy(gameObject);
 		}
-	}		
+	}	
 }
