@@ -50,7 +50,7 @@ public static class Game {
 		em.speed = 15;
 		em.lufa = Make ("", false);
 		em.bam = Make ("bam", false);
-		tank.AddComponent<eNEYsHOT> ().pocisk = Bullet<EsHot> ("BadBullet");
+		tank.AddComponent<EnemyShot> ().pocisk = Bullet<EsHot> ("BadBullet");
 		foreach (var f in typeof (SceneMenager).GetFields ().Where (f => f.GetValue (sm) == null)) {
 			f.SetValue (sm, f.FieldType == typeof (Text) ? new Text () : f.FieldType == typeof (GameObject) ? Make ("", true) : null);
 		}

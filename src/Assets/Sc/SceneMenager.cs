@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 
 public class SceneMenager : MonoBehaviour {
-	eNEYsHOT es;
+	EnemyShot es;
 	public Text pktt;
 	public int pkt;
 	public GameObject tankE;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class eNEYsHOT : MonoBehaviour {
+public class EnemyShot : MonoBehaviour {
 	public GameObject pocisk;
 	GameObject menager;
 	SceneMenager sm;
