@@ -30,14 +30,14 @@ public class SceneMenager : MonoBehaviour {
 	public GameObject baseD;
 	public GameObject cam;
 	Vector3 CamPos;
-	bool cpo, tak;
+	bool lowerCam, camLowered;
 	public bool let;
 	GameObject dz1;
 	GameObject dz2;
 	public GameObject bas;
 	ChangeScene cs;
 	GameObject scenaa;
-	bool xyz;
+	bool raiseCam;
 	public Text textR;
 	public Text textL;
 	public Text choose;
@@ -48,12 +48,12 @@ public class SceneMenager : MonoBehaviour {
 	void Start () {
 		Cursor.visible = true;
 		letShot = false;
-		xyz = false;
+		raiseCam = false;
 		scenaa = GameObject.FindGameObjectWithTag ("sc");
 		cs = scenaa.GetComponent<ChangeScene> ();
 		let = true;
-		tak = false;
-		cpo = false;
+		camLowered = false;
+		lowerCam = false;
 		CamPos = cam.transform.position;
 		baseD.SetActive (true);
 		pktttt.SetActive (false);
@@ -84,23 +84,23 @@ public class SceneMenager : MonoBehaviour {
 		zycie = ost.life;
 		Lose ();
 		reset ();
-		if (CamPos.y > 5 && cpo) {
+		if (CamPos.y > 5 && lowerCam) {
 			CamPos.y -= 15 * Time.deltaTime;
 			cam.transform.position = CamPos;
-			tak = true;
+			camLowered = true;
 		}else{
-			if (CamPos.y <= 5 && tak){
-				cpo = false;
+			if (CamPos.y <= 5 && camLowered){
+				lowerCam = false;
 				pozwala = true;
 				zresetuj();			
 			}
 		}
-		if (CamPos.y < 45 && xyz) {
+		if (CamPos.y < 45 && raiseCam) {
 			CamPos.y += 15 * Time.deltaTime;
 			cam.transform.position = CamPos;
 		}else if(CamPos.y > 45){
 			pozwala = true;
-			xyz = false;
+			raiseCam = false;
 		}
 	}
 	void reset(){
@@ -123,11 +123,11 @@ public class SceneMenager : MonoBehaviour {
 		if (Input.GetKey(KeyCode.Alpha1) || Input.GetKey(KeyCode.Keypad1)) {
 			ost.life = 100;
 			let = true;
-			tak = false;
-			cpo = false;
+			camLowered = false;
+			lowerCam = false;
 			destroy = false;
 			letShot = false;
-			xyz = true;
+			raiseCam = true;
 			pkt = 0;
 			zycie = 100;
 			j = true;
@@ -189,7 +189,7 @@ public class SceneMenager : MonoBehaviour {
 			pktttb.SetActive (true);
 			wonb.SetActive (true);
 			lifb.SetActive (true);
-			cpo = true;
+			lowerCam = true;
 			StartCoroutine ("scena");
 			letShot = false;
 		}
@@ -204,7 +204,7 @@ public class SceneMenager : MonoBehaviour {
 			pktttb.SetActive (true);
 			wonb.SetActive (true);
 			lifb.SetActive (true);
-			cpo = true;
+			lowerCam = true;
 			StartCoroutine("scena");
 		}
 	}
