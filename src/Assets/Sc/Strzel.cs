@@ -16,8 +16,8 @@ public class Strzel : MonoBehaviour {
 	void Update () {
 		time += Time.deltaTime;
 		if (Input.GetMouseButtonDown(0) && time > 2 && sm.letShot) {
-			GameObject p = Instantiate (pocisk, transform.position, transform.rotation) as GameObject;
-			GameObject s = Instantiate (shot, transform.position, transform.rotation) as GameObject;
+			Instantiate (pocisk, transform.position, transform.rotation);
+			Instantiate (shot, transform.position, transform.rotation);
 			time = 0;
 		}
 	}
