@@ -214,12 +214,12 @@ public class SceneMenager : MonoBehaviour {
 			letShot = false;
 			j = false;
 		}
-		if(((pkt == 8 && d == true) || (pkt == 9 && d == true))){
+		if((pkt == 8 && d == true) || (pkt == 9 && d == true)){
 			StartCoroutine ("waves", 2);
 			letShot = false;
 			d = false;
 		}
-		if(((pkt == 13 && t == true) || (pkt == 14 && t == true))){
+		if((pkt == 13 && t == true) || (pkt == 14 && t == true)){
 			StartCoroutine ("waves", 3);
 			letShot = false;
 			t = false;
